@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class UIMatchAD : MonoBehaviour
+{
+    public int mul = 1;
+    private int adHight;
+    private Vector3 startPos;
+    // Use this for initialization
+    void Start()
+    {
+        startPos = transform.localPosition;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Repositions only when the banner height changes, offsetting y from the start position by
+        // height * mul, e.g. 120 * 1 = 120.
+        if (adHight != ADManager.ADHight)
+        {
+            adHight = ADManager.ADHight;
+            transform.localPosition = new Vector3(startPos.x, startPos.y + (adHight * mul), startPos.z);
+        }
+    }
+}
