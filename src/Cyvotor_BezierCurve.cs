@@ -45,13 +45,28 @@ public class Cyvotor_BezierCurve {
 		
 	}
 	
+	/// <summary>
+	/// t from 0 to 1 runs over the whole curve, each segment between two points taking an equal
+	/// share; a segment is a cubic through the point's right handle and the next point's left
+	/// handle, both offsets from their points. One point gives itself.
+	/// </summary>
 	public Vector3 GetPointFromTime (float t) {
 		
 		if (pointCount > 0) {
-			
+			float segT = t * (pointCount - 1);
+			int i = Mathf.Min ((int)segT, pointCount - 2);
+			if (i < 0) {
+				return m_points [0].point;
+			}
+			segT -= i;
+			Cyvotor_BezierPoint p0 = m_points [i];
+			Cyvotor_BezierPoint p1 = m_points [i + 1];
+			float u = 1 - segT;
+			return u * u * u * p0.point + 3 * u * u * segT * (p0.point + p0.handleRight)
+				+ 3 * u * segT * segT * (p1.point + p1.handleLeft) + segT * segT * segT * p1.point;
 		}
 		
-		// Every t gives the origin, including on an empty curve.
+		// An empty curve gives the origin.
 		return Vector3.zero;
 	}
 }

@@ -475,6 +475,8 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
     /// </summary>
     public void Fired(FireData data)
     {
+        if (m_gamingData.useScoreBouns)
+            data.ring *= 2;
 
         switch (gameLevel.gameMode)
         {

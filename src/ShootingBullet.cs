@@ -51,6 +51,10 @@ public class ShootingBullet : MonoBehaviour {
 
     [Header("Effect")]
     public GameObject flyEffect;
+    /// <summary>
+    /// 枪口火光, made at the gun's fire position on each shot.
+    /// </summary>
+    public GameObject fireParticlePrefab;
 
     public ShootingPropertyValue windResistance=new ShootingPropertyValue();
 

@@ -38,6 +38,20 @@ public class ShootingGunController : MonoBehaviour
     [Header("Hand")]
     public Transform hand;
 
+    /// <summary>
+    /// 扳机, its Animation plays on each shot.
+    /// </summary>
+    private Transform trigger;
+
+    void Awake()
+    {
+        trigger = transform.Find("Body/Command/Trigger");
+
+        // Throws at Awake if nothing under firePosition has a Cyvotor_ParticleEmission.
+        Cyvotor_ParticleEmission particle = firePosition.GetComponentInChildren<Cyvotor_ParticleEmission>();
+        particle.autoScale = true;
+    }
+
     // Use this for initialization
     void Start()
     {
@@ -67,6 +81,10 @@ public class ShootingGunController : MonoBehaviour
         runTimeBullet.transform.position = fireData.firePosition;
         runTimeBullet.transform.LookAt(fireData.targetPositions[0]);
         runTimeBullet.Fire(fireData);
+
+        // 枪口火光: a new flash from the bullet's prefab at the fire position on each shot.
+        GameObject.Instantiate(bullet.fireParticlePrefab, firePosition).GetComponent<Cyvotor_ParticleEmission>().autoScale = true;
+        trigger.GetComponent<Animation>().Play();
 
         Cyvotor_AudioManager.inter.Play(fireAudio);
 

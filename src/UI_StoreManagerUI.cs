@@ -57,6 +57,7 @@ public class UI_StoreManagerUI : Cyvotor_ComponentSingletonObject<UI_StoreManage
         {
             // Gold is deducted before the boosters are added.
             PlayerDataManager.inter.gold -= data.price;
+            data.booster.Load();
             data.booster.ChangeCount(data.count);
             UI_TipsUI.instance.Show("Purchase success!");
         }

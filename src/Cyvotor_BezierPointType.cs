@@ -1,0 +1,6 @@
+public enum Cyvotor_BezierPointType
+{
+    None,
+    Mirrored,
+    Broken,
+}

@@ -1,0 +1,32 @@
+// Plain stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized, an ad shown
+// reports nothing back, and nothing touches a network.
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Finished, Skipped, Failed }
+
+    public class ShowOptions { }
+
+    public static class Advertisement
+    {
+        static bool initialized;
+
+        public static void Initialize(string gameId, bool testMode)
+        {
+            initialized = true;
+        }
+
+        public static bool IsReady()
+        {
+            return initialized;
+        }
+
+        public static bool IsReady(string placementId)
+        {
+            return initialized;
+        }
+
+        public static void Show() { }
+
+        public static void Show(string placementId, ShowOptions options) { }
+    }
+}
