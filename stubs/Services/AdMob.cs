@@ -1,5 +1,5 @@
 // Plain stand-in for the AdMob plug-in (namespace AndroidAdMob, the banner types in the global
-// namespace): loads succeed, an ad shown plays and closes on a later frame, the banner is on
+// namespace): loads succeed, a loaded ad shown prints a line, plays and closes on a later frame, the banner is on
 // screen with a fixed height once created, and nothing touches a network.
 using System;
 using System.Collections;
@@ -32,6 +32,7 @@ namespace AndroidAdMob
         class Runner : MonoBehaviour { }
 
         static Runner runner;
+        static bool rewardedLoaded, interstitialLoaded;
 
         static void Later(Action action)
         {
@@ -58,25 +59,46 @@ namespace AndroidAdMob
 
         public static void AddTestDevice(string deviceId) { }
 
-        public static void LoadRewardedVideo() { }
+        public static void LoadRewardedVideo()
+        {
+            rewardedLoaded = true;
+        }
 
         public static void LoadInterstitialAd()
         {
+            interstitialLoaded = true;
             Later(() => OnInterstitialLoaded?.Invoke());
         }
 
+        /// <summary>Shows the loaded video, if any; it plays and closes a frame later.</summary>
         public static void ShowRewardedVideo()
         {
+            if (!rewardedLoaded)
+                return;
+            rewardedLoaded = false;
+            Debug.Log("AdMob: rewarded video shown");
             Later(() => OnRewardedVideoAdClosed?.Invoke());
         }
 
         public static void ShowInterstitialAd()
         {
+            if (!interstitialLoaded)
+                return;
+            interstitialLoaded = false;
+            Debug.Log("AdMob: interstitial shown");
             Later(() =>
             {
                 OnInterstitialOpened?.Invoke();
                 OnInterstitialClosed?.Invoke();
             });
+        }
+
+        /// <summary>A new start of the program: nothing loaded, no one listening.</summary>
+        internal static void Reset()
+        {
+            OnInterstitialLoaded = OnInterstitialOpened = OnInterstitialClosed = OnRewardedVideoAdClosed = null;
+            rewardedLoaded = interstitialLoaded = false;
+            runner = null;
         }
 
         public static GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)

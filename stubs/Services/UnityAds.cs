@@ -1,4 +1,4 @@
-// Plain stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized, an ad shown
+// Plain stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized, an ad shown prints a line and
 // reports nothing back, and nothing touches a network.
 namespace UnityEngine.Advertisements
 {
@@ -25,8 +25,20 @@ namespace UnityEngine.Advertisements
             return initialized;
         }
 
-        public static void Show() { }
+        public static void Show()
+        {
+            Debug.Log("Unity Ads: video shown");
+        }
 
-        public static void Show(string placementId, ShowOptions options) { }
+        public static void Show(string placementId, ShowOptions options)
+        {
+            Debug.Log("Unity Ads: " + placementId + " shown");
+        }
+
+        /// <summary>A new start of the program: not initialized.</summary>
+        internal static void Reset()
+        {
+            initialized = false;
+        }
     }
 }

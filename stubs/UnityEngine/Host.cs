@@ -202,6 +202,8 @@ namespace UnityEngine
             SceneManager.pending = null;
             SceneManager.activeName = "";
             PlayerPrefs.Reload();
+            AndroidAdMob.Client.Reset();
+            Advertisements.Advertisement.Reset();
         }
     }
 }
