@@ -273,8 +273,9 @@ public static partial class Scenes
         Picture("EquippedIcon", unlock.transform);
         var lockUI = UI("lockUI", go.transform);
         Picture("LockIcon", lockUI.transform);
+        Label("lockText", lockUI.transform, "Lock");
         return go.Add<UI_Arsenal_ItemUI>(("iconImage", Picture("iconImage", go.transform)), ("button", go.GetComponent<GUI_Button>()),
-            ("statusText", Label("statusText", go.transform)), ("lockUI", lockUI), ("unlockUI", unlock));
+            ("statusText", Label("statusText", unlock.transform)), ("lockUI", lockUI), ("unlockUI", unlock));
     }
 
     static UI_Store_ItemUI StoreItem()
