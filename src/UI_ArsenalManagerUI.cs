@@ -296,7 +296,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 						curShowItemUI.SetItemData(curShowItem);
 				}
 			}else{
-				Cyvotor_ComponentSingletonObject<UI_TipsUI>.instance.Show();
+				Cyvotor_ComponentSingletonObject<UI_TipsUI>.instance.Show("Not enough gold!");
 			}
 		}
 	}

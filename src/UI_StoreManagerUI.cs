@@ -63,8 +63,7 @@ public class UI_StoreManagerUI : Cyvotor_ComponentSingletonObject<UI_StoreManage
         }
         else
         {
-            // Without new text, the tip reuses whatever text it held last.
-            UI_TipsUI.instance.Show();
+            UI_TipsUI.instance.Show("Not enough gold!");
         }
     }
 
