@@ -12,7 +12,8 @@ namespace UnityEngine
     public static class Host
     {
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly Queue<bool> buttonEvents = new Queue<bool>();
+        // Presses (true), releases (false) and moves (Vector3), one a frame in the order given.
+        static readonly Queue<object> buttonEvents = new Queue<object>();
 
         public static string sceneName { get { return SceneManager.activeName; } }
 
@@ -76,9 +77,14 @@ namespace UnityEngine
             Time.deltaTime = Time.frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += Time.frameTime;
-            if (buttonEvents.Count > 0)
+            if (buttonEvents.Count > 0 && buttonEvents.Peek() is Vector3 move)
             {
-                Input.held = buttonEvents.Dequeue();
+                buttonEvents.Dequeue();
+                Input.mousePosition += move;
+            }
+            else if (buttonEvents.Count > 0)
+            {
+                Input.held = (bool)buttonEvents.Dequeue();
                 if (Input.held)
                     Input.downFrame = Time.frameCount;
                 else
@@ -135,7 +141,7 @@ namespace UnityEngine
 
         public static void Drag(float dx, float dy)
         {
-            Input.mousePosition += new Vector3(dx, dy, 0);
+            buttonEvents.Enqueue(new Vector3(dx, dy, 0));
         }
 
         public static void Release()
