@@ -52,5 +52,6 @@ public abstract class Play : IDisposable
     {
         Debug.output = Console.WriteLine;
         File.Delete(PlayerPrefs.path);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 }

@@ -377,11 +377,17 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                LogException(e.InnerException);
+                return;
             }
             if (result is IEnumerator routine)
                 mb.StartCoroutine(routine);
+        }
+
+        /// <summary>As in Unity, a script's exception is logged and the frame goes on.</summary>
+        internal static void LogException(Exception e)
+        {
+            Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
 
         internal static void WakeBehaviour(MonoBehaviour mb)
@@ -524,7 +530,18 @@ namespace UnityEngine
             while (!co.done && co.stack.Count > 0)
             {
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    LogException(e);
+                    co.stack.Clear();
+                    break;
+                }
+                if (!more)
                 {
                     co.stack.Pop();
                     continue;

@@ -157,7 +157,14 @@ namespace UnityEngine
                 .Where(b => b != null && b.enabled && b.interactable).ToList();
             if (n < 1 || n > buttons.Count)
                 return false;
-            buttons[n - 1].onClick.Invoke();
+            try
+            {
+                buttons[n - 1].onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Engine.LogException(e);
+            }
             return true;
         }
 
