@@ -330,10 +330,10 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
                         // roundCount is capped at 2, so it stays there after the last round.
                         if (gamingData.roundCount >= 2 || HavePlayerWin())
                         {
+                            SetPlayerWin();
+
                             SetStatus(GameStatus.LevelComplete);
                             playerController.enabled = false;
-
-                            SetPlayerWin();
                         }
 
                         if (onOnlineBattleRoundUpdate != null)
