@@ -16,6 +16,12 @@ namespace SA.Android.GMS.Auth
         {
             State = GPConnectionState.STATE_CONNECTED;
         }
+
+        /// <summary>A new start of the program: not signed in.</summary>
+        internal static void Reset()
+        {
+            State = GPConnectionState.STATE_DISCONNECTED;
+        }
     }
 }
 

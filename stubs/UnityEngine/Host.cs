@@ -217,6 +217,7 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             AndroidAdMob.Client.Reset();
             Advertisements.Advertisement.Reset();
+            SA.Android.GMS.Auth.GooglePlayConnection.Reset();
         }
     }
 }
