@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         // Presses (true), releases (false) and moves (Vector3), one a frame in the order given.
-        static readonly Queue<object> buttonEvents = new Queue<object>();
+        static readonly Queue<object> mouseEvents = new Queue<object>();
 
         public static string sceneName { get { return SceneManager.activeName; } }
 
@@ -77,14 +77,14 @@ namespace UnityEngine
             Time.deltaTime = Time.frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.unscaledTime += Time.frameTime;
-            if (buttonEvents.Count > 0 && buttonEvents.Peek() is Vector3 move)
+            if (mouseEvents.Count > 0 && mouseEvents.Peek() is Vector3 move)
             {
-                buttonEvents.Dequeue();
+                mouseEvents.Dequeue();
                 Input.mousePosition += move;
             }
-            else if (buttonEvents.Count > 0)
+            else if (mouseEvents.Count > 0)
             {
-                Input.held = (bool)buttonEvents.Dequeue();
+                Input.held = (bool)mouseEvents.Dequeue();
                 if (Input.held)
                     Input.downFrame = Time.frameCount;
                 else
@@ -136,17 +136,17 @@ namespace UnityEngine
 
         public static void Press()
         {
-            buttonEvents.Enqueue(true);
+            mouseEvents.Enqueue(true);
         }
 
         public static void Drag(float dx, float dy)
         {
-            buttonEvents.Enqueue(new Vector3(dx, dy, 0));
+            mouseEvents.Enqueue(new Vector3(dx, dy, 0));
         }
 
         public static void Release()
         {
-            buttonEvents.Enqueue(false);
+            mouseEvents.Enqueue(false);
         }
 
         /// <summary>Clicks the nth active, interactable button named name; false when there is none.</summary>
@@ -204,7 +204,7 @@ namespace UnityEngine
             Engine.objects.Clear();
             Engine.destroyQueue.Clear();
             scenes.Clear();
-            buttonEvents.Clear();
+            mouseEvents.Clear();
             Time.time = Time.unscaledTime = Time.deltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
