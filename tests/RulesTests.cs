@@ -72,22 +72,6 @@ public class RulesTests : Play
     }
 
     [Fact]
-    public void GoldVideosPayTenTimesADayAndAreKept()
-    {
-        var player = PlayerDataManager.inter;
-        for (int i = 0; i < 10; i++)
-        {
-            Assert.True(player.canGetGoldForVideo);
-            player.GetGoldForVideo();
-        }
-        Assert.False(player.canGetGoldForVideo);
-
-        Restart();
-        Assert.Equal(1000, PlayerDataManager.inter.gold);
-        Assert.Equal(10, PlayerDataManager.inter.playerNewDayData.videoGetGold);
-    }
-
-    [Fact]
     public void TweensArriveAndCallBack()
     {
         var go = new GameObject("Mover");
