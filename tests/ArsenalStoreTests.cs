@@ -62,7 +62,7 @@ public class ArsenalStoreTests : Play
         Run("click chooseButton", "wait 0.1");
         screen = Screen();
         Assert.Contains("Canvas/ArsenalManagerUI/chooseButton/Text: Eauipped", screen);
-        Assert.Single(rows.Where(r => r.unlockUI.activeSelf));
+        Assert.Single(rows, r => r.unlockUI.activeSelf);
         Assert.True(rows[1].unlockUI.activeSelf);
 
         Run("click redDotsPageButton", "wait 0.1");
