@@ -189,6 +189,7 @@ public class UI_OnlineBattleListUI : Cyvotor_ComponentSingletonObject<UI_OnlineB
     private void cancelConnectButton_OnClick(GameObject go)
     {
         connectUI.SetActive(false);
+        matchUI.gameObject.SetActive(false);
         // Returning to Wait stops Update from advancing, so the pending match never completes.
         SetStatus(BattleStatus.Wait);
     }

@@ -101,6 +101,7 @@ public class RaceAndDuelTests : Play
 
         Run("click UI_OnlineBattle_ItemUI(Clone)", "wait 0.5", "click cancelConnectButton", "wait 7");
         Assert.Contains("scene: Level", Screen());
+        Assert.DoesNotContain(Match, Screen());
 
         Run("click UI_OnlineBattle_ItemUI(Clone)", "wait 0.1");
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
