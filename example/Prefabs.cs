@@ -55,7 +55,7 @@ public static partial class Scenes
             var spawn = Target("SpawnTargets", ShootingTargetSetting.TargetSettingType.SpawnTarget, "bezier");
             spawn.spawnTarget = new[] { falling };
 
-            campaign = Manager("CampaignLevels", ShootingGameMode.GameLevel,
+            campaign = Manager("CampaignLevels", ShootingGameMode.GameLevel, 0,
                 new[] { "Forest", "Valley" }, new[] { 2, 1 },
                 (level, i) =>
                 {
@@ -66,7 +66,7 @@ public static partial class Scenes
                     level.isDefulPass = i == 0;
                 });
             var campaignLevels = new[] { campaign.GetGroup(0).GetLevel(0), campaign.GetGroup(0).GetLevel(1), campaign.GetGroup(1).GetLevel(0) };
-            timeRace = Manager("TimeRaceLevels", ShootingGameMode.TimeRace, new[] { "Race" }, new[] { 2 },
+            timeRace = Manager("TimeRaceLevels", ShootingGameMode.TimeRace, campaign.groupCount, new[] { "Race" }, new[] { 2 },
                 (level, i) =>
                 {
                     Set(level, "m_bulletLimit", 30);
@@ -76,7 +76,7 @@ public static partial class Scenes
                     else
                         Set(level, "m_unlockPremise", campaignLevels[1]);
                 });
-            duel = Manager("DuelLevels", ShootingGameMode.OnlineBattle, new[] { "Duel" }, new[] { 2 },
+            duel = Manager("DuelLevels", ShootingGameMode.OnlineBattle, campaign.groupCount + timeRace.groupCount, new[] { "Duel" }, new[] { 2 },
                 (level, i) =>
                 {
                     Set(level, "m_bulletLimit", 99);
@@ -151,7 +151,9 @@ public static partial class Scenes
 
     delegate void LevelSetup(GameLevel level, int index);
 
-    static GameLevelManager Manager(string name, ShootingGameMode mode, string[] groupNames, int[] counts, LevelSetup setup)
+    /// <summary>A manager's groups take group ids from firstGroupID on, so that the stored progress of
+    /// its levels, keyed by group id and level in group, stays apart from the other managers'.</summary>
+    static GameLevelManager Manager(string name, ShootingGameMode mode, int firstGroupID, string[] groupNames, int[] counts, LevelSetup setup)
     {
         var manager = Obj(name).AddComponent<GameLevelManager>();
         var groups = new List<GameLevelGroup>();
@@ -163,7 +165,7 @@ public static partial class Scenes
             for (int i = 0; i < counts[g]; i++, id++)
             {
                 var level = Obj("Level" + (id + 1), manager.transform).Add<GameLevel>(
-                    ("m_gameMode", mode), ("m_levelManager", manager), ("m_myGroupID", g), ("m_levelID", id),
+                    ("m_gameMode", mode), ("m_levelManager", manager), ("m_myGroupID", firstGroupID + g), ("m_levelID", id),
                     ("m_levelInGroupID", i), ("m_levelName", groupNames[g] + " " + (i + 1)), ("m_targetDistance", 20));
                 setup(level, id);
                 levels.Add(level);

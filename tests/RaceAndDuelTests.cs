@@ -23,8 +23,10 @@ public class RaceAndDuelTests : Play
     static readonly string[] Shot = { "press", "wait 1.5", "release" };
 
     [Fact]
-    public void TimeRaceListShowsEveryLevelAndLoadsOnlyUnlockedOnes()
+    public void TimeRaceListShowsEveryLevelWithItsOwnBestAndLoadsOnlyUnlockedOnes()
     {
+        // A campaign level's best is stored apart from the race level at the same place in its manager.
+        Scenes.campaign.GetGroup(0).GetLevel(0).SetBestScore(36);
         Run("click TimeRace", "wait 0.1");
         string screen = Screen();
         Assert.Contains(RaceItem + "levelName: Race 1", screen);
