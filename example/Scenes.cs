@@ -97,7 +97,10 @@ public static partial class Scenes
 
         var tips = UI("TipsUI", canvas);
         Tween(tips, 0.3f, Cyvotor_TweenRuntime.TweenType.LocalScale, Vector3.one * 0.5f, Vector3.one);
-        tips.Add<UI_TipsUI>(("text", Label("text", tips.transform, "Not enough gold!")), ("icon", Picture("icon", tips.transform)));
+        var tipsUI = tips.Add<UI_TipsUI>(("text", Label("text", tips.transform, "Not enough gold!")), ("icon", Picture("icon", tips.transform)));
+        // The panel is a button: a tap closes the tip.
+        tips.AddComponent<Image>();
+        tips.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(tipsUI.Hide);
     }
 
     /// <summary>One arsenal entry per prefab, each with its model shown in the arsenal's view.</summary>

@@ -118,13 +118,15 @@ public class ArsenalStoreTests : Play
     }
 
     [Fact]
-    public void BuyingWithoutGoldEnoughShowsTheTipAndChangesNothing()
+    public void BuyingWithoutGoldEnoughShowsTheTipAgainAndChangesNothing()
     {
         PlayerDataManager.inter.gold = 450;
         Run("click Store", "wait 0.1", "click buyButton 2", "wait 0.1");
         Assert.Equal(250, PlayerDataManager.inter.gold);
         Assert.Contains("Canvas/TipsUI/text: Purchase success!", Screen());
         Assert.Equal(3, PlayerPrefs.GetInt("BoosterCountMaxZoom"));
+        Run("click TipsUI", "wait 0.1");
+        Assert.DoesNotContain("Canvas/TipsUI", Screen());
 
         Run("click Arsenal", "wait 0.1", "click UI_Arsenal_ItemUI(Clone) 2", "click buyButton", "wait 0.1");
         Assert.Equal(250, PlayerDataManager.inter.gold);
