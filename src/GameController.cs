@@ -145,7 +145,10 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
                         gamingData.gameTimeFloat = Time.time - gamingData.gamingStartTime;
 
                         if (gamingData.gameTimeLeft <= 0)
+                        {
                             SetStatus(GameStatus.LevelComplete);
+                            playerController.enabled = false;
+                        }
                         break;
                     case ShootingGameMode.OnlineBattle:
                         break;

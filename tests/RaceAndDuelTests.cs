@@ -63,6 +63,8 @@ public class RaceAndDuelTests : Play
         Run("wait " + (left - 1));
         Assert.Equal(GameController.GameStatus.Gaming, GameController.instance.gameStatus);
         Run("wait 3");
+        // Time-up stops the player, so no later shot can end the race again or add to its score.
+        Assert.False(ShootingPlayerController.instance.enabled);
         string screen = Screen();
         Assert.Contains("Canvas/LevelCompleteUI/newBestScoreUI/Text: NEW BEST SCORE!", screen);
         Assert.Contains("Canvas/LevelCompleteUI/timeRaceUI/bestScoreText: 24", screen);
