@@ -44,9 +44,9 @@ public class UI_ButtonTabGroup : MonoBehaviour {
 		float standardWidth=groupWidth/(buttons.Length+1);
 		if(autoWidth){
 			RectTransform rt=GetComponent<RectTransform>();
-			// In autoWidth mode the width comes from the anchored x position divided by the same
+			// In autoWidth mode the width comes from the group's own width divided by the same
 			// slot count.
-			standardWidth = rt.anchoredPosition.x /(buttons.Length+1);
+			standardWidth = rt.sizeDelta.x /(buttons.Length+1);
 		}
 		float x=0;
 		for (int n=0;n<buttons.Length;n++){

@@ -35,5 +35,13 @@ public class StartTests : Play
         screen = Screen();
         Assert.Contains("Canvas/StoreManagerUI/Title: STORE", screen);
         Assert.DoesNotContain("Canvas/TimeRaceListUI/Title", screen);
+
+        // A group that takes its width from itself: 1080 over five tabs gives slots of 180, two for the open one.
+        var group = Object.FindObjectsOfType<UI_ButtonTabGroup>().Single();
+        group.autoWidth = true;
+        ((RectTransform)group.transform).sizeDelta = new Vector2(1080, 150);
+        Run("click Arsenal");
+        var widths = group.buttons.Select(b => b.GetComponent<Image>().rectTransform.sizeDelta.x);
+        Assert.Equal(new[] { 180f, 180f, 180f, 360f, 180f }, widths);
     }
 }
