@@ -432,6 +432,7 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
         }
         Ray ray = new Ray(m_mainCamera.transform.position, rayVector);
         RaycastHit[] hits = Physics.RaycastAll(ray);
+        System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
         if (hits.Length > 0)
         {
             bool isHitTarget = false;
@@ -446,8 +447,8 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
                     fireData.targetPositions.Add(hit.point);
 
                     fireData.ring += target.GetRing(hit.point);
-                    // Hits from RaycastAll are not sorted by distance. The loop keeps collecting
-                    // targets only while each one can be punctured.
+                    // Hits are sorted nearest first, so the loop collects the targets along the
+                    // ray up to the first one that cannot be punctured.
                     if (!target.isPuncture)
                     {
                         break;

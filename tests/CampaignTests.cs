@@ -366,6 +366,21 @@ public class CampaignTests : Play
     }
 
     [Fact]
+    public void AShotStopsAtTheNearestTargetThatItCannotPierce()
+    {
+        Open(1);
+        // A board that the bullet cannot pierce, halfway to the ring target and made after it.
+        var ring = GameController.instance.targetSetting.GetComponentInChildren<ShootingTarget>();
+        var board = new GameObject("Board");
+        board.transform.position = Vector3.Lerp(Camera.main.transform.position, ring.transform.position, 0.5f);
+        board.Add<ShootingTarget>(("targetType", ShootingTargetType.Mesh), ("score", 5));
+        board.Add<BoxCollider>(("m_Size", new Vector3(4, 4, 0.1f)));
+        Run(Shot);
+        Assert.Equal(5, GameController.instance.gamingData.gameScore);
+        Assert.Contains("scoreHUDUI/hitScoreText: X5", Screen());
+    }
+
+    [Fact]
     public void TheVideoContinueIsGivenOnceALevel()
     {
         Open(1);

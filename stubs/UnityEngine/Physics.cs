@@ -84,6 +84,7 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>In the scene's order, not by distance: Unity promises no order.</summary>
         public static RaycastHit[] RaycastAll(Ray ray)
         {
             List<RaycastHit> hits = new List<RaycastHit>();
@@ -94,7 +95,6 @@ namespace UnityEngine
                     hits.Add(hit);
                 }
             }
-            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits.ToArray();
         }
     }
