@@ -190,9 +190,8 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
 
                 break;
             case PlayerStatus.ShowHitPos:
-                // The last entry is the final hit point. GetFrieData always adds at least one
-                // entry, but GetOnlineFireData can leave the list empty, and then this index
-                // throws.
+                // The last entry is the final hit point. GetFrieData and GetOnlineFireData always
+                // add at least one entry.
                 float needDistance = Vector3.Distance(m_mainCamera.transform.position, fireData.targetPositions[fireData.targetPositions.Count - 1]);
 
                 // A farther hit gives a narrower view: at 17 units the field of view is 15, at 51
@@ -501,6 +500,13 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
                     break;
                 }
             }
+        }
+
+        // With no target to hit, the shot misses and ends 100 units along the view, as the
+        // player's miss does.
+        if (fireData.targetPositions.Count == 0)
+        {
+            fireData.targetPositions.Add(m_mainCamera.transform.position + m_mainCamera.transform.forward * 100);
         }
 
         return fireData;

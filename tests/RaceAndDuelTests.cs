@@ -185,6 +185,21 @@ public class RaceAndDuelTests : Play
         Assert.Contains("Canvas/MainTopUI/goldText: " + gold, Screen());
     }
 
+    [Fact]
+    public void TheComputerMissesWhenNoTargetHasTheRingItDrew()
+    {
+        StartDuel();
+        foreach (var target in GameController.instance.targetSetting.GetComponentsInChildren<ShootingTarget>())
+            Build.Set(target, "ringDatas", new List<ShootingTarget.RingData>());
+        var rings = new List<int>();
+        GameController.instance.onGetScore += ring => rings.Add(ring);
+        Run(Shot);
+        Run("wait 20");
+        Assert.Equal(new[] { 0, 0 }, rings);
+        Assert.Same(GameController.mPlayer, Data.currentPlayer);
+        Assert.Equal(ShootingPlayerController.PlayerStatus.Wait, ShootingPlayerController.instance.status);
+    }
+
     /// <summary>The current player's shot scores ring and the turn passes, as a landed bullet and the reload do.</summary>
     static void Turn(params int[] rings)
     {
