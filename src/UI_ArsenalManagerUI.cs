@@ -90,6 +90,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 
 		// Always opens on the first item of the page, so the list must hold at least one entry or
 		// curShowItem stays stale or null.
+		curShowItemUI=itemUIList[0];
 		ShowCurrentItem (0);
 	}
 
@@ -290,8 +291,8 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 					curShowItem.Unlock();
 
 					ShowCurrentButton();
-					// curShowItemUI is only set by a row click, so after a page change it may
-					// still point at a row from the first click.
+					// curShowItemUI is the shown item's row: set by a row click, and to the first
+					// row when a page opens.
 					if (curShowItemUI!=null)
 						curShowItemUI.SetItemData(curShowItem);
 				}

@@ -29,6 +29,9 @@ public class UI_Arsenal_ItemUI : MonoBehaviour {
 			unlockUI.SetActive(true);
 			statusText.text="Eauipped";
 		}else{
+			// A row that was just unequipped gets its own status text back.
+			if (unlockUI.activeSelf)
+				UpdateUI();
 			unlockUI.SetActive(false);
 		}
 	}
