@@ -63,6 +63,15 @@ public class ShootingSniperMirror : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        // The sniper camera can outlive the scope, so the handler is removed with the scope.
+        if (camera != null)
+        {
+            camera.GetComponent<Cyvotor_EventCallback>().onPostRender -= OnPostRenderEvent;
+        }
+    }
+
 
     string saveKey = "GunUnlock";
     public void Unlock()
