@@ -245,6 +245,17 @@ public class RaceAndDuelTests : Play
         Assert.Equal(GameController.GameStatus.Gaming, GameController.instance.gameStatus);
     }
 
+    /// <summary>The complete screen a second after the duel ends, then the gold on the menu.</summary>
+    static void SeeDuelEnd(string title, string score, string gold, string goldAfter)
+    {
+        Run("wait 1.1");
+        Assert.Equal(title, Text(Duel + "titleText"));
+        Assert.Equal(score, Text(Duel + "scoreText"));
+        Assert.Equal(gold, Text("Canvas/LevelCompleteUI/bounsGoldText"));
+        Run("click mainButton", "wait 0.1");
+        Assert.Equal(goldAfter, Text("Canvas/MainTopUI/goldText"));
+    }
+
     [Fact]
     public void ADuelEndsOnceDecidedAndTheWinnerTakesTheDeposit()
     {
@@ -253,12 +264,7 @@ public class RaceAndDuelTests : Play
         Turn(12, 7, 12, 7);
         Assert.Equal(GameController.GameStatus.LevelComplete, GameController.instance.gameStatus);
         Assert.False(ShootingPlayerController.instance.enabled);
-        Run("wait 1.1");
-        Assert.Equal("YOU WIN!", Text(Duel + "titleText"));
-        Assert.Equal("2:0", Text(Duel + "scoreText"));
-        Assert.Equal("100", Text("Canvas/LevelCompleteUI/bounsGoldText"));
-        Run("click mainButton", "wait 0.1");
-        Assert.Equal("100", Text("Canvas/MainTopUI/goldText"));
+        SeeDuelEnd("YOU WIN!", "2:0", "100", "100");
 
         StartDuel();
         Turn(7, 8, 7, 8);
@@ -266,12 +272,7 @@ public class RaceAndDuelTests : Play
         Assert.Equal(GameController.GameStatus.Gaming, GameController.instance.gameStatus);
         Turn(10, 10, 9, 10);
         Assert.Equal(GameController.GameStatus.LevelComplete, GameController.instance.gameStatus);
-        Run("wait 1.1");
-        Assert.Equal("YOU LOSE!", Text(Duel + "titleText"));
-        Assert.Equal("1:2", Text(Duel + "scoreText"));
-        Assert.Equal("-100", Text("Canvas/LevelCompleteUI/bounsGoldText"));
-        Run("click mainButton", "wait 0.1");
-        Assert.Equal("0", Text("Canvas/MainTopUI/goldText"));
+        SeeDuelEnd("YOU LOSE!", "1:2", "-100", "0");
     }
 
     [Fact]
@@ -282,11 +283,6 @@ public class RaceAndDuelTests : Play
         Turn(12, 7, 12, 7);
         Turn(7, 12, 7, 12);
         Assert.Equal(GameController.GameStatus.LevelComplete, GameController.instance.gameStatus);
-        Run("wait 1.1");
-        Assert.Equal("LEVEL THE SCORE", Text(Duel + "titleText"));
-        Assert.Equal("2:2", Text(Duel + "scoreText"));
-        Assert.Equal("0", Text("Canvas/LevelCompleteUI/bounsGoldText"));
-        Run("click mainButton", "wait 0.1");
-        Assert.Equal("0", Text("Canvas/MainTopUI/goldText"));
+        SeeDuelEnd("LEVEL THE SCORE", "2:2", "0", "0");
     }
 }
