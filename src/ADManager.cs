@@ -3,10 +3,10 @@ using UnityEngine.Advertisements;
 
 public class ADManager : MonoBehaviour
 {
-    private bool IsInterstisialsAdReady = false;
-    public bool InterstisialADIsReady
+    private bool isInterstitialAdReady = false;
+    public bool InterstitialADIsReady
     {
-        get { return IsInterstisialsAdReady; }
+        get { return isInterstitialAdReady; }
     }
 
     /// <summary>
@@ -14,7 +14,7 @@ public class ADManager : MonoBehaviour
     /// 150 * 1920 / 2400 = 120. Integer division truncates. It is 0 when there is no banner or it
     /// is hidden.
     /// </summary>
-    public static int ADHight
+    public static int ADHeight
     {
         get
         {
@@ -55,7 +55,7 @@ public class ADManager : MonoBehaviour
     GoogleMobileAdBanner banner1;
 
     /// <summary>
-    /// Created on first access and kept across scene loads. Hide, Show and ADHight all go through
+    /// Created on first access and kept across scene loads. Hide, Show and ADHeight all go through
     /// this, so calling them creates the object too.
     /// </summary>
     public static ADManager inter
@@ -96,8 +96,8 @@ public class ADManager : MonoBehaviour
         AndroidAdMob.Client.SetRewardedVideoAdUnitID(androidReward);
         AndroidAdMob.Client.AddTestDevice("YOUR_TEST_DEVICE_ID");
 
-        AndroidAdMob.Client.OnInterstitialLoaded += OnInterstisialsLoaded;
-        AndroidAdMob.Client.OnInterstitialOpened += OnInterstisialsOpen;
+        AndroidAdMob.Client.OnInterstitialLoaded += OnInterstitialLoaded;
+        AndroidAdMob.Client.OnInterstitialOpened += OnInterstitialOpened;
         AndroidAdMob.Client.OnInterstitialClosed += OnInterstitialClosed;
         AndroidAdMob.Client.OnRewardedVideoAdClosed += OnRewardedVideoAdClosed;
 
@@ -185,14 +185,14 @@ public class ADManager : MonoBehaviour
     /// The ready flag is set on load and cleared on open. Closing requests a new load, which sets
     /// it again.
     /// </summary>
-    private void OnInterstisialsLoaded()
+    private void OnInterstitialLoaded()
     {
-        IsInterstisialsAdReady = true;
+        isInterstitialAdReady = true;
     }
 
-    private void OnInterstisialsOpen()
+    private void OnInterstitialOpened()
     {
-        IsInterstisialsAdReady = false;
+        isInterstitialAdReady = false;
     }
 
     private void OnInterstitialClosed()

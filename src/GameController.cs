@@ -312,14 +312,14 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
                         gamingData.setID = 0;
 
                         // The higher round score wins the round. A tie gives the round to both.
-                        int palyerScore = mPlayer.GetRoundData(gamingData.roundCount).score;
+                        int playerScore = mPlayer.GetRoundData(gamingData.roundCount).score;
                         int otherScore = onlinePlayer.GetRoundData(gamingData.roundCount).score;
 
-                        if (palyerScore > otherScore)
+                        if (playerScore > otherScore)
                         {
                             mPlayer.SetRoundWin(gamingData.roundCount);
                         }
-                        else if (palyerScore < otherScore)
+                        else if (playerScore < otherScore)
                         {
                             onlinePlayer.SetRoundWin(gamingData.roundCount);
                         }

@@ -55,12 +55,12 @@ public class GameLevelManager : MonoBehaviour {
         }
     }
 
-    public GameLevelGroup GetGroup(int inex)
+    public GameLevelGroup GetGroup(int index)
     {
         // Returns null for an index at or past the group count.
-        if (inex < groupCount)
+        if (index < groupCount)
         {
-            return m_groups[inex];
+            return m_groups[index];
         }
         return null;
     }

@@ -95,8 +95,8 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
             // Fraction of the aim window still left: 1 at aim start, 0 once aimTime seconds have
             // passed, and negative after that. Before the first aim, aimStartTime is 0, so the
             // value depends on how long the game has run.
-            float aimPregress = (Time.time - aimStartTime) / aimTime;
-            return 1.0f - aimPregress;
+            float aimProgress = (Time.time - aimStartTime) / aimTime;
+            return 1.0f - aimProgress;
         }
     }
 
@@ -190,7 +190,7 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
 
                 break;
             case PlayerStatus.ShowHitPos:
-                // The last entry is the final hit point. GetFrieData and GetOnlineFireData always
+                // The last entry is the final hit point. GetFireData and GetOnlineFireData always
                 // add at least one entry.
                 float needDistance = Vector3.Distance(m_mainCamera.transform.position, fireData.targetPositions[fireData.targetPositions.Count - 1]);
 
@@ -395,7 +395,7 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
     /// </summary>
     private void Fire()
     {
-        fireData = GetFrieData();
+        fireData = GetFireData();
         currentFireBullet = gunController.Fire(fireData);
 
         isRotateView = false;
@@ -411,8 +411,8 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
     /// <summary>
     /// 获得射击信息
     /// </summary>
-    /// <returns>The frie data.</returns>
-    private FireData GetFrieData()
+    /// <returns>The fire data.</returns>
+    private FireData GetFireData()
     {
         fireData = new FireData();
         fireData.firePosition = gunController.firePosition.position;

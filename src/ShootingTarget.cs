@@ -94,8 +94,8 @@ public class ShootingTarget : MonoBehaviour {
                 // Vector3.zero when no entry matches.
                 float randomValue = Random.Range(valueByRing * i, valueByRing * i + valueByRing);//随机弹着点半径
                 Vector3 randomPoint = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0);//随机方向向量
-                Vector3 bulletPositing = this.transform.position + randomPoint.normalized * randomValue;
-                return bulletPositing;
+                Vector3 bulletPosition = this.transform.position + randomPoint.normalized * randomValue;
+                return bulletPosition;
             }
         }
         return Vector3.zero;

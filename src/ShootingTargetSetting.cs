@@ -21,9 +21,9 @@ public class ShootingTargetSetting : MonoBehaviour {
         get
         {
             // Returns the first tween-runtime child, else the first bezier child, else null.
-            if (tweenRuntings.Count>0)
+            if (tweenRuntimes.Count>0)
             {
-                return tweenRuntings[0].transform;
+                return tweenRuntimes[0].transform;
             }
             else if(bezierCurves.Count > 0)
             {
@@ -41,12 +41,12 @@ public class ShootingTargetSetting : MonoBehaviour {
 
     public float moveTime = 18f;
 
-    List<Cyvotor_TweenRuntime> tweenRuntings=new List<Cyvotor_TweenRuntime>();
+    List<Cyvotor_TweenRuntime> tweenRuntimes=new List<Cyvotor_TweenRuntime>();
     List<BezierCurveMove> bezierCurves = new List<BezierCurveMove>();
     List<GameObject> hideTarget = new List<GameObject>();
 	// Use this for initialization
 	void Start () {
-        tweenRuntings.AddRange(GetComponentsInChildren<Cyvotor_TweenRuntime>());
+        tweenRuntimes.AddRange(GetComponentsInChildren<Cyvotor_TweenRuntime>());
         bezierCurves.AddRange(GetComponentsInChildren<BezierCurveMove>());
 
         switch (type)
@@ -125,7 +125,7 @@ public class ShootingTargetSetting : MonoBehaviour {
     public void Stop()
     {
         // Stop and Play toggle only the child movers. Spawning in Update continues.
-        foreach (var t in tweenRuntings)
+        foreach (var t in tweenRuntimes)
         {
             t.enabled = false;
         }
@@ -136,9 +136,9 @@ public class ShootingTargetSetting : MonoBehaviour {
     }
     public void Play()
     {
-        if (tweenRuntings != null)
+        if (tweenRuntimes != null)
         {
-            foreach (var t in tweenRuntings)
+            foreach (var t in tweenRuntimes)
             {
                 t.enabled = true;
             }

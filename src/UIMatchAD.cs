@@ -3,7 +3,7 @@ using UnityEngine;
 public class UIMatchAD : MonoBehaviour
 {
     public int mul = 1;
-    private int adHight;
+    private int adHeight;
     private Vector3 startPos;
     // Use this for initialization
     void Start()
@@ -16,10 +16,10 @@ public class UIMatchAD : MonoBehaviour
     {
         // Repositions only when the banner height changes, offsetting y from the start position by
         // height * mul, e.g. 120 * 1 = 120.
-        if (adHight != ADManager.ADHight)
+        if (adHeight != ADManager.ADHeight)
         {
-            adHight = ADManager.ADHight;
-            transform.localPosition = new Vector3(startPos.x, startPos.y + (adHight * mul), startPos.z);
+            adHeight = ADManager.ADHeight;
+            transform.localPosition = new Vector3(startPos.x, startPos.y + (adHeight * mul), startPos.z);
         }
     }
 }

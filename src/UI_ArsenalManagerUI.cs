@@ -239,7 +239,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 		if (curShowItem.itemInfo.isUnlock) {
 			buyButton.gameObject.SetActive(false);
 			chooseButton.gameObject.SetActive(true);
-			if (IsEauipped(curShowItem)){
+			if (IsEquipped(curShowItem)){
 				chooseButton.SetText("Eauipped");
 			}else{
 				chooseButton.SetText("Choose");
@@ -345,7 +345,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 	/// Compares prefab objects, so an item counts as equipped if it is the chosen gun, red dot or
 	/// bullet, whatever page is open.
 	/// </summary>
-	public bool IsEauipped (ItemData thisData){
+	public bool IsEquipped (ItemData thisData){
 		if (GameController.gunPrefab!=null && 
        	    GameController.gunPrefab.gameObject==thisData.itemPrefab.gameObject){
 			return true;

@@ -25,7 +25,7 @@ public class UI_Arsenal_ItemUI : MonoBehaviour {
 
 	void Update () {
 		// Polled every frame so the equipped badge follows a choice made on another row.
-		if (Cyvotor_ComponentSingletonObject<UI_ArsenalManagerUI>.instance.IsEauipped(m_itemData)){
+		if (Cyvotor_ComponentSingletonObject<UI_ArsenalManagerUI>.instance.IsEquipped(m_itemData)){
 			unlockUI.SetActive(true);
 			statusText.text="Eauipped";
 		}else{

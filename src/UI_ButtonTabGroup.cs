@@ -24,7 +24,7 @@ public class UI_ButtonTabGroup : MonoBehaviour {
 		ResetButtons();
 
 		for (int n=0;n<buttons.Length;n++){
-			buttons[n].SetNewListener(button_Onlick);
+			buttons[n].SetNewListener(button_OnClick);
 		}
 
 		HideUI();
@@ -69,7 +69,7 @@ public class UI_ButtonTabGroup : MonoBehaviour {
 		}
 	}
 
-	private void button_Onlick (GameObject go){
+	private void button_OnClick (GameObject go){
 		ShowUI(go.GetComponent<UI_ButtonTab>().uiType);
 	}
 

@@ -38,7 +38,7 @@ public class UI_OnlineBattleListUI : Cyvotor_ComponentSingletonObject<UI_OnlineB
     public BattleStatus status;
 
     private UI_OnlineBattle_ItemUI currentLoadItemUI;
-    private float statusChangeTiemNote;
+    private float statusChangeTimeNote;
     private float matchTime = 1;
 
     /// <summary>
@@ -48,7 +48,7 @@ public class UI_OnlineBattleListUI : Cyvotor_ComponentSingletonObject<UI_OnlineB
     /// </summary>
     private void SetStatus(BattleStatus setStatus)
     {
-        statusChangeTiemNote = Time.time;
+        statusChangeTimeNote = Time.time;
         switch (setStatus)
         {
             case BattleStatus.Login:
@@ -135,13 +135,13 @@ public class UI_OnlineBattleListUI : Cyvotor_ComponentSingletonObject<UI_OnlineB
                 SetStatus(BattleStatus.MatchPlayer);
                 break;
             case BattleStatus.MatchPlayer:
-                if (Time.time - statusChangeTiemNote >= matchTime)
+                if (Time.time - statusChangeTimeNote >= matchTime)
                 {
                     SetStatus(BattleStatus.Matched);
                 }
                 break;
             case BattleStatus.Matched:
-                if (Time.time - statusChangeTiemNote >= 1)
+                if (Time.time - statusChangeTimeNote >= 1)
                 {
                     SetStatus(BattleStatus.InitData);
                 }
