@@ -69,9 +69,9 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
         if (playerController != null)
         {
             // The scene copy replaces the prefab reference, so onFire and Init apply to the copy.
-            var temp = Instantiate(playerController.gameObject, null);
-            temp.transform.position = new Vector3(0f, 1.37f, -0.16f);
-            playerController = temp.GetComponent<ShootingPlayerController>();
+            var player = Instantiate(playerController.gameObject, null);
+            player.transform.position = new Vector3(0f, 1.37f, -0.16f);
+            playerController = player.GetComponent<ShootingPlayerController>();
             playerController.onFire += OnFire;
         }
 
@@ -368,19 +368,19 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
     private bool HavePlayerWin()
     {
         int playerWin = 0;
-        int orangeWin = 0;
+        int otherWin = 0;
 
         for (int i = 0; i < 3; i++)
         {
             if (mPlayer.GetRoundWin(i))
                 playerWin++;
             if (onlinePlayer.GetRoundWin(i))
-                orangeWin++;
+                otherWin++;
         }
 
-        if (playerWin + (2 - gamingData.roundCount) < orangeWin)
+        if (playerWin + (2 - gamingData.roundCount) < otherWin)
             return true;
-        if (orangeWin + (2 - gamingData.roundCount) < playerWin)
+        if (otherWin + (2 - gamingData.roundCount) < playerWin)
             return true;
 
         return false;
@@ -392,22 +392,22 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
     private void SetPlayerWin()
     {
         int playerWin = 0;
-        int orangeWin = 0;
+        int otherWin = 0;
 
         for (int i = 0; i < 3; i++)
         {
             if (mPlayer.GetRoundWin(i))
                 playerWin++;
             if (onlinePlayer.GetRoundWin(i))
-                orangeWin++;
+                otherWin++;
         }
 
-        if (playerWin > orangeWin)
+        if (playerWin > otherWin)
             mPlayer.isWin = true;
-        if (playerWin < orangeWin)
+        if (playerWin < otherWin)
             onlinePlayer.isWin = true;
 
-        if (playerWin == orangeWin)
+        if (playerWin == otherWin)
         {
             mPlayer.isWin = true;
             onlinePlayer.isWin = true;

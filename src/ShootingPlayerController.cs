@@ -530,26 +530,26 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
         float ring10 = 10.0f / (level * level + 6.0f);
         float ring12 = (level * 2 + 8.0f) / 12.0f;
 
-        float pro = ring8 + ring9 + ring10 + ring12;
-        float total = UnityEngine.Random.Range(0.0f, pro);
+        float weightSum = ring8 + ring9 + ring10 + ring12;
+        float randomValue = UnityEngine.Random.Range(0.0f, weightSum);
 
-        Debug.Log("Total:" + pro + "  Pro:" + total);
+        Debug.Log("Total:" + weightSum + "  Pro:" + randomValue);
 
-        // Bands are checked from the top down. Since total never goes below 0 and the four bands
-        // together reach 0, the result 7 only appears at the exact edge.
-        if (total > pro - ring12)
+        // Bands are checked from the top down. Since randomValue never goes below 0 and the four
+        // bands together reach 0, the result 7 only appears at the exact edge.
+        if (randomValue > weightSum - ring12)
         {
             return 12;
         }
-        else if (total > pro - ring12 - ring10)
+        else if (randomValue > weightSum - ring12 - ring10)
         {
             return 10;
         }
-        else if (total > pro - ring12 - ring10 - ring9)
+        else if (randomValue > weightSum - ring12 - ring10 - ring9)
         {
             return 9;
         }
-        else if (total > pro - ring12 - ring10 - ring9 - ring8)
+        else if (randomValue > weightSum - ring12 - ring10 - ring9 - ring8)
         {
             return 8;
         }

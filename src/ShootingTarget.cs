@@ -125,10 +125,10 @@ public class ShootingTarget : MonoBehaviour {
         {
             // The hole is parented to the target so it moves with it, with world rotation reset
             // and local scale 1.
-            GameObject bH = Instantiate(bulletHoles, this.transform) as GameObject;
-            bH.transform.position = hitPosition;
-            bH.transform.eulerAngles = Vector3.zero;
-            bH.transform.localScale = Vector3.one;
+            GameObject bulletHole = Instantiate(bulletHoles, this.transform) as GameObject;
+            bulletHole.transform.position = hitPosition;
+            bulletHole.transform.eulerAngles = Vector3.zero;
+            bulletHole.transform.localScale = Vector3.one;
         }
         if (isHitDestroy)
         {
@@ -145,9 +145,9 @@ public class ShootingTarget : MonoBehaviour {
         {
             // The effect is left unparented so it outlives the target's deactivation. It is
             // removed after 1.3 s.
-            GameObject hE = Instantiate(m_hitEffect, null) as GameObject;
-            hE.transform.position = hitPosition;
-            Destroy(hE, 1.3f);
+            GameObject hitEffect = Instantiate(m_hitEffect, null) as GameObject;
+            hitEffect.transform.position = hitPosition;
+            Destroy(hitEffect, 1.3f);
         }
 
     }

@@ -430,31 +430,31 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 		public void InitItemInfo (){
 			itemInfo=new ItemInfo();
 			if (itemPrefab!=null){
-				ShootingGunController info1=itemPrefab.GetComponent<ShootingGunController>();
-				ShootingSniperMirror info2=itemPrefab.GetComponent<ShootingSniperMirror>();
-				ShootingBullet info3=itemPrefab.GetComponent<ShootingBullet>();
-				if (info1!=null){
-					info1.Load();
-					itemInfo.propertyValue=info1.power;
-					itemInfo.icon=info1.icon;
-					itemInfo.isUnlock=info1.isUnlock;
-					itemInfo.price=info1.price;
+				ShootingGunController gun=itemPrefab.GetComponent<ShootingGunController>();
+				ShootingSniperMirror sniperMirror=itemPrefab.GetComponent<ShootingSniperMirror>();
+				ShootingBullet bullet=itemPrefab.GetComponent<ShootingBullet>();
+				if (gun!=null){
+					gun.Load();
+					itemInfo.propertyValue=gun.power;
+					itemInfo.icon=gun.icon;
+					itemInfo.isUnlock=gun.isUnlock;
+					itemInfo.price=gun.price;
 					m_itemType=0;
 				}
-				if (info2!=null){
-					info2.Load();
-					itemInfo.propertyValue=info2.zoom;
-					itemInfo.icon=info2.icon;
-					itemInfo.isUnlock=info2.isUnlock;
-					itemInfo.price=info2.price;
+				if (sniperMirror!=null){
+					sniperMirror.Load();
+					itemInfo.propertyValue=sniperMirror.zoom;
+					itemInfo.icon=sniperMirror.icon;
+					itemInfo.isUnlock=sniperMirror.isUnlock;
+					itemInfo.price=sniperMirror.price;
 					m_itemType=1;
 				}
-				if (info3!=null){
-					info3.Load();
-					itemInfo.propertyValue=info3.windResistance;
-					itemInfo.icon=info3.icon;
-					itemInfo.isUnlock=info3.isUnlock;
-					itemInfo.price=info3.price;
+				if (bullet!=null){
+					bullet.Load();
+					itemInfo.propertyValue=bullet.windResistance;
+					itemInfo.icon=bullet.icon;
+					itemInfo.isUnlock=bullet.isUnlock;
+					itemInfo.price=bullet.price;
 					m_itemType=2;
 				}
 			}
@@ -465,17 +465,17 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 		/// update without reloading.
 		/// </summary>
 		public void Unlock (){
-			ShootingGunController info1=itemPrefab.GetComponent<ShootingGunController>();
-			ShootingSniperMirror info2=itemPrefab.GetComponent<ShootingSniperMirror>();
-			ShootingBullet info3=itemPrefab.GetComponent<ShootingBullet>();
-			if (info1!=null){
-				info1.Unlock();
+			ShootingGunController gun=itemPrefab.GetComponent<ShootingGunController>();
+			ShootingSniperMirror sniperMirror=itemPrefab.GetComponent<ShootingSniperMirror>();
+			ShootingBullet bullet=itemPrefab.GetComponent<ShootingBullet>();
+			if (gun!=null){
+				gun.Unlock();
 			}
-			if (info2!=null){
-				info2.Unlock();
+			if (sniperMirror!=null){
+				sniperMirror.Unlock();
 			}
-			if (info3!=null){
-				info3.Unlock();
+			if (bullet!=null){
+				bullet.Unlock();
 			}
 			itemInfo.isUnlock=true;
 		}

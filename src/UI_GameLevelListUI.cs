@@ -22,23 +22,23 @@ public class UI_GameLevelListUI : Cyvotor_ComponentSingletonObject<UI_GameLevelL
         base.Awake();
         // Group 0 reuses the existing levelRoot; every later group gets a clone parented under
         // levelGroupRoot.
-        Transform[] temp = new Transform[levelManager.groupCount];
+        Transform[] groupRoots = new Transform[levelManager.groupCount];
         for(int i = 0; i<levelManager.groupCount; i++)
         {
             if(i == 0)
             {
-                temp[i] = levelRoot;
+                groupRoots[i] = levelRoot;
             }
             else
             {
-                temp[i] = Instantiate(levelRoot, levelGroupRoot);
+                groupRoots[i] = Instantiate(levelRoot, levelGroupRoot);
             }
         }
         // Roots are all created before filling, so clones are taken from the still empty levelRoot
         // and carry no icons.
         for (int i = 0; i < levelManager.groupCount; i++)
         {
-            ShowGroup(i, temp[i]);
+            ShowGroup(i, groupRoots[i]);
         }
         // Needs at least one passed level: lastUnlockIcon stays null otherwise and this line
         // throws.
@@ -78,8 +78,8 @@ public class UI_GameLevelListUI : Cyvotor_ComponentSingletonObject<UI_GameLevelL
 
     UI_GameLevel_LevelIcon GetLevelIcon(Transform root)
     {
-        GameObject temp = Instantiate(this.levelIcon.gameObject, root);
-        UI_GameLevel_LevelIcon levelIcon = temp.GetComponent<UI_GameLevel_LevelIcon>();
+        GameObject go = Instantiate(this.levelIcon.gameObject, root);
+        UI_GameLevel_LevelIcon levelIcon = go.GetComponent<UI_GameLevel_LevelIcon>();
         levelIcon.SetNewListener(LevelIcon_OnClick);
         return levelIcon;
     }

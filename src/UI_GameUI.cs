@@ -137,7 +137,7 @@ public class UI_GameUI : Cyvotor_ComponentSingletonObject<UI_GameUI>
         }
     }
 
-    void OnWindUpdate(Vector3 dir, float inten)
+    void OnWindUpdate(Vector3 dir, float intensity)
     {
         // Vector3.Angle has no sign, so rightward wind is turned negative to rotate the arrow
         // clockwise.
@@ -146,7 +146,7 @@ public class UI_GameUI : Cyvotor_ComponentSingletonObject<UI_GameUI>
         arrowIcon.transform.localEulerAngles = new Vector3(0, 0, angle);
 
         // Wind strength is shown to two decimals, such as 3.50.
-        windText.text = inten.ToString("0.00");
+        windText.text = intensity.ToString("0.00");
         windUI.SetActive(true);
         windUI.GetComponent<Cyvotor_TweenRuntime>().Play();
     }

@@ -51,10 +51,10 @@ public class UI_LevelCompleteUI : Cyvotor_ComponentSingletonObject<UI_LevelCompl
                 nextButton.gameObject.SetActive(true);
                 // Star rating 1 to 3 maps to sprite 0 to 2; other values keep the previous sprite.
                 Debug.Log("Star:" + GameController.instance.gamingData.starLevel);
-                int temp = GameController.instance.gamingData.starLevel - 1;
-                if(temp < starLevelIcon.Length && temp >= 0)
+                int starIndex = GameController.instance.gamingData.starLevel - 1;
+                if(starIndex < starLevelIcon.Length && starIndex >= 0)
                 {
-                    starLevelImage.sprite = starLevelIcon[temp];
+                    starLevelImage.sprite = starLevelIcon[starIndex];
                 }
                 break;
             case ShootingGameMode.TimeRace:
