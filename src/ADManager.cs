@@ -24,8 +24,7 @@ public class ADManager : MonoBehaviour
             if (!inter.banner1.IsOnScreen)
                 return 0;
 
-            int r = inter.banner1.height * 1920 / Screen.height;
-            return r;
+            return inter.banner1.height * 1920 / Screen.height;
         }
     }
 
@@ -45,9 +44,7 @@ public class ADManager : MonoBehaviour
     {
         get
         {
-            string value = string.Empty;
-            value = androidBanner;
-            return value;
+            return androidBanner;
         }
     }
 

@@ -84,7 +84,7 @@ public class ShootingBullet : MonoBehaviour {
         OnFinishing();
         if (flyEffect != null)
         {
-            GameObject effectGO = Instantiate(flyEffect, transform) as GameObject;
+            Instantiate(flyEffect, transform);
         }
         Cyvotor_AudioManager.inter.Play(flyAudio);
     }

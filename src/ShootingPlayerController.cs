@@ -177,11 +177,11 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
                 Vector3 firePos = gunController.firePosition.position;
                 int bulletCount = GameController.instance.gameLevel.bulletLimit - GameController.instance.gamingData.fireCount;
 
-                Vector3 cameraPos = new Vector3(firePos.x, firePos.y, firePos.z) + Vector3.left * 0.6f + Vector3.forward * 1.0f + Vector3.up * 0.6f;
+                Vector3 cameraPos = firePos + Vector3.left * 0.6f + Vector3.forward * 1.0f + Vector3.up * 0.6f;
                 if (bulletCount > 0)
                 {
                     Time.timeScale = 0.03f;
-                    cameraPos = new Vector3(firePos.x, firePos.y, firePos.z) + Vector3.left * 0.3f + Vector3.up * 0.3f - Vector3.forward * 0.4f;
+                    cameraPos = firePos + Vector3.left * 0.3f + Vector3.up * 0.3f - Vector3.forward * 0.4f;
                 }
 
                 m_mainCamera.transform.position = cameraPos;
@@ -590,7 +590,7 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
                 // Drag speed is scaled to a 512-pixel-wide screen, so the same swipe turns the
                 // view by the same amount on any resolution. changeValue keeps adding up while
                 // held, so a steady drag speeds up.
-                float screenscale = 512f / (float)Screen.width;
+                float screenscale = 512f / Screen.width;
                 changeValue += (Input.mousePosition - inputMousePosition) * screenscale * 0.2f;
                 inputMousePosition = Input.mousePosition;
                 rotateViewX += changeValue.x * Time.deltaTime * 0.3f;

@@ -64,7 +64,7 @@ public class ShootingTarget : MonoBehaviour {
         if (targetType == ShootingTargetType.Ring)
         {
             float distance = Vector3.Distance(position, this.transform.position);
-            float valueByRing = targetRadius * 1f / (float)ringCount;
+            float valueByRing = targetRadius / ringCount;
             int ringNum = Mathf.FloorToInt(distance / valueByRing);
             if (ringNum < ringDatas.Count)
             {
@@ -81,7 +81,7 @@ public class ShootingTarget : MonoBehaviour {
 
     public Vector3 GetRingPosition(int thisRing)
     {
-        float valueByRing = targetRadius * 1f / (float)ringCount;
+        float valueByRing = targetRadius / ringCount;
         //遍历环
         for (int i = 0; i < ringDatas.Count; i++)
         {
@@ -125,7 +125,7 @@ public class ShootingTarget : MonoBehaviour {
         {
             // The hole is parented to the target so it moves with it, with world rotation reset
             // and local scale 1.
-            GameObject bulletHole = Instantiate(bulletHoles, this.transform) as GameObject;
+            GameObject bulletHole = Instantiate(bulletHoles, this.transform);
             bulletHole.transform.position = hitPosition;
             bulletHole.transform.eulerAngles = Vector3.zero;
             bulletHole.transform.localScale = Vector3.one;
@@ -145,7 +145,7 @@ public class ShootingTarget : MonoBehaviour {
         {
             // The effect is left unparented so it outlives the target's deactivation. It is
             // removed after 1.3 s.
-            GameObject hitEffect = Instantiate(m_hitEffect, null) as GameObject;
+            GameObject hitEffect = Instantiate(m_hitEffect, null);
             hitEffect.transform.position = hitPosition;
             Destroy(hitEffect, 1.3f);
         }

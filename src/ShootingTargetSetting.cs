@@ -115,7 +115,7 @@ public class ShootingTargetSetting : MonoBehaviour {
         {
             // spawnTarget must not be empty. New targets get a position tween whose finish hides
             // them and returns them to the pool.
-            newTarget = Instantiate(spawnTarget[Random.Range(0, spawnTarget.Length)], null) as GameObject;
+            newTarget = Instantiate(spawnTarget[Random.Range(0, spawnTarget.Length)], null);
             Cyvotor_PositionTween positionTween = newTarget.AddComponent<Cyvotor_PositionTween>();
             positionTween.onFinishing += OnFinishing;
         }

@@ -149,7 +149,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 	private UI_Arsenal_ItemUI GetItemUI (){
 		// Each new row gets the click listener once, here, so reused rows keep it without adding
 		// it again.
-		GameObject go=Instantiate(itemUI.gameObject,itemUIRoot) as GameObject;
+		GameObject go=Instantiate(itemUI.gameObject,itemUIRoot);
 		UI_Arsenal_ItemUI result=go.GetComponent<UI_Arsenal_ItemUI>();
 		result.SetNewListener(ItemUI_OnClick);
 		itemUIList.Add(result);

@@ -44,7 +44,7 @@ public class UI_ShowGameInfo : MonoBehaviour
         {
             case InfoType.Bullet:
                 // Remaining bullets: a limit of 30 with 12 shots fired shows 18.
-                text.text = (GameController.instance.gameLevel.bulletLimit - GameController.instance.gamingData.fireCount).ToString(); ;
+                text.text = (GameController.instance.gameLevel.bulletLimit - GameController.instance.gamingData.fireCount).ToString();
                 break;
             case InfoType.Score:
                 text.text = GameController.instance.gamingData.gameScore.ToString();
