@@ -29,7 +29,7 @@ public class GameController : Cyvotor_ComponentSingletonObject<GameController>
 
     public static ShootingBullet bulletPrefab;
 
-    public static ShootingSniperMirror snipeMirrorPrefab;
+    public static ShootingSniperMirror sniperMirrorPrefab;
 
     public enum GameStatus { Wait, Gaming, LevelComplete, LevelLose };
     public GameStatus gameStatus = GameStatus.Wait;

@@ -109,9 +109,9 @@ public class ShootingPlayerController : Cyvotor_ComponentSingletonObject<Shootin
         {
             gunControllerPrefab = GameController.gunPrefab;
         }
-        if (GameController.snipeMirrorPrefab != null)
+        if (GameController.sniperMirrorPrefab != null)
         {
-            sniperMirrorPrefab = GameController.snipeMirrorPrefab;
+            sniperMirrorPrefab = GameController.sniperMirrorPrefab;
         }
         if (GameController.bulletPrefab != null)
         {

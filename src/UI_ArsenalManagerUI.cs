@@ -311,7 +311,7 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 				GameController.gunPrefab=curShowItem.itemPrefab.GetComponent<ShootingGunController>();
 				break;
 			case 1:
-				GameController.snipeMirrorPrefab=curShowItem.itemPrefab.GetComponent<ShootingSniperMirror>();
+				GameController.sniperMirrorPrefab=curShowItem.itemPrefab.GetComponent<ShootingSniperMirror>();
 				break;
 			case 2:
 				GameController.bulletPrefab=curShowItem.itemPrefab.GetComponent<ShootingBullet>();
@@ -350,8 +350,8 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
        	    GameController.gunPrefab.gameObject==thisData.itemPrefab.gameObject){
 			return true;
 		}
-		if (GameController.snipeMirrorPrefab!=null && 
-			GameController.snipeMirrorPrefab.gameObject==thisData.itemPrefab.gameObject){
+		if (GameController.sniperMirrorPrefab!=null && 
+			GameController.sniperMirrorPrefab.gameObject==thisData.itemPrefab.gameObject){
 			return true;
 		}
 		if (GameController.bulletPrefab!=null && 
@@ -367,14 +367,14 @@ public class UI_ArsenalManagerUI : Cyvotor_ComponentSingletonObject<UI_ArsenalMa
 	/// </summary>
 	private void LoadChooseItem (){
 		int gunID=PlayerPrefs.GetInt("PlayerChooseGunID");
-		int snipeMirrorID=PlayerPrefs.GetInt("PlayerChooseSnipeMirrorID");
+		int sniperMirrorID=PlayerPrefs.GetInt("PlayerChooseSnipeMirrorID");
 		int bulletID=PlayerPrefs.GetInt("PlayerChooseBulletID");
 
 		if (gunID<gunDatas.Count && gunDatas[gunID].itemPrefab!=null){
 			GameController.gunPrefab=gunDatas[gunID].itemPrefab.GetComponent<ShootingGunController>();
 		}
-		if (snipeMirrorID<sniperMirrorDatas.Count && sniperMirrorDatas[snipeMirrorID].itemPrefab!=null){
-			GameController.snipeMirrorPrefab=sniperMirrorDatas[snipeMirrorID].itemPrefab.GetComponent<ShootingSniperMirror>();
+		if (sniperMirrorID<sniperMirrorDatas.Count && sniperMirrorDatas[sniperMirrorID].itemPrefab!=null){
+			GameController.sniperMirrorPrefab=sniperMirrorDatas[sniperMirrorID].itemPrefab.GetComponent<ShootingSniperMirror>();
 		}
 		if (bulletID<bulletDatas.Count && bulletDatas[bulletID].itemPrefab!=null){
 			GameController.bulletPrefab=bulletDatas[bulletID].itemPrefab.GetComponent<ShootingBullet>();
