@@ -93,7 +93,7 @@ public class GameLevel : MonoBehaviour {
     /// Cached copy of the stored star count. It stays 0 until GetStar, LoadData or SetStar has run.
     /// </summary>
     [HideInInspector]
-    private int getStarCount;
+    private int m_starCount;
 
     [HideInInspector]
     [SerializeField]
@@ -193,7 +193,7 @@ public class GameLevel : MonoBehaviour {
     {
         get
         {
-            return getStarCount;
+            return m_starCount;
         }
     }
     /// <summary>
@@ -411,8 +411,8 @@ public class GameLevel : MonoBehaviour {
     public int GetStar()
     {
         // The key for group 1, level 4 is "StarCount:GroupID1LevelID4". A missing key reads as 0.
-        getStarCount = PlayerPrefs.GetInt("StarCount:GroupID" + myGroupID + "LevelID" + levelInGroupID);
-        return getStarCount;
+        m_starCount = PlayerPrefs.GetInt("StarCount:GroupID" + myGroupID + "LevelID" + levelInGroupID);
+        return m_starCount;
     }
     /// <summary>
     /// 关卡通关的星星数
@@ -422,10 +422,10 @@ public class GameLevel : MonoBehaviour {
     {
         // Only a higher count is stored. The comparison uses the cached count, so GetStar or
         // LoadData should run first.
-        if (starC > getStarCount)
+        if (starC > m_starCount)
         {
             PlayerPrefs.SetInt("StarCount:GroupID" + myGroupID + "LevelID" + levelInGroupID, starC);
-            getStarCount = starC;
+            m_starCount = starC;
         }
     }
     /// <summary>
